@@ -1,0 +1,11 @@
+using Vuforia;
+
+namespace Vuforia
+{
+    /// <summary>
+    /// Represents the behaviour of an HideExcessArea GameObject created at runtime.
+    /// </summary>
+    public class HideExcessAreaBehaviour : HideExcessAreaAbstractBehaviour
+    {
+    }
+}
