@@ -1,0 +1,6 @@
+using UnityEngine;
+
+//体验说明界面
+public class ExperienceDescription : MonoBehaviour
+{
+}

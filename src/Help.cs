@@ -1,0 +1,6 @@
+using UnityEngine;
+
+//帮助界面
+public class Help : MonoBehaviour
+{
+}

@@ -1,0 +1,4 @@
+//拖动旋转
+public class RotatingSplit : DragRotation
+{
+}
