@@ -24,7 +24,7 @@ public class BookItem : MonoBehaviour {
 	float time = 0;
 	float pro = 1;
 
-	string fileurl = "http://203.0.113.10:8080/ARManagementSystem/file/";
+	public string fileurl = "http://203.0.113.10:8080/ARManagementSystem/file/";
 	// Use this for initialization
 	void Start () {
 

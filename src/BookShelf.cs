@@ -14,13 +14,13 @@ public class BookShelf : MonoBehaviour
 	public UIInput search = null;
 	public UIScrollBar scrollBar;//滚动条
 	//数据库名、图片名
-	private string sceneJsonUrl = "http://203.0.113.10:8080/ARInterface/InstitutionService";
+	public string sceneJsonUrl = "http://203.0.113.10:8080/ARInterface/InstitutionService";
 	//图片
-	private string imageurl = "http://203.0.113.10:8080/ARManagementSystem/images/";
+	public string imageurl = "http://203.0.113.10:8080/ARManagementSystem/images/";
 	public List<Configuration>configurations;
 	public 	int versionNum;
 	//模糊查询
-	private string fuzzyQuery = "http://203.0.113.10:8080/ARInterface/FuzzyQueryService";
+	public string fuzzyQuery = "http://203.0.113.10:8080/ARInterface/FuzzyQueryService";
 	public List<Configuration> scrollConfigurations = new List<Configuration>();
 	public GameObject bss;
 	public int index;
