@@ -88,8 +88,7 @@ namespace Player
 				object[] args = count == 0 ? null : new[] { Argument(c, m.GetParameters()[0].ParameterType, argument) };
 				try
 				{
-					object result = m.Invoke(c, args);
-					if (result is IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine);
+					m.Invoke(c, args);
 				}
 				catch (TargetInvocationException e)
 				{
