@@ -75,15 +75,17 @@ namespace UnityEngine
 				Activate(child.gameObject);
 		}
 
-		// Deactivating an object stops its coroutines; disabling a behaviour alone does not.
+		// Deactivating or destroying stops a behaviour's coroutines; disabling it alone does not.
+		static void Shutdown(MonoBehaviour mb)
+		{
+			mb.StopAllCoroutines();
+			Disable(mb);
+		}
+
 		internal static void Deactivate(GameObject go)
 		{
 			foreach (Component c in go.components.ToArray())
-				if (c is MonoBehaviour mb)
-				{
-					mb.StopAllCoroutines();
-					Disable(mb);
-				}
+				if (c is MonoBehaviour mb) Shutdown(mb);
 			foreach (Transform child in go.transform.children.ToArray())
 				Deactivate(child.gameObject);
 		}
@@ -99,11 +101,7 @@ namespace UnityEngine
 			}
 			else if (obj is Component c)
 			{
-				if (c is MonoBehaviour mb)
-				{
-					mb.StopAllCoroutines();
-					Disable(mb);
-				}
+				if (c is MonoBehaviour mb) Shutdown(mb);
 				c.gameObject.components.Remove(c);
 				c.destroyed = true;
 			}
@@ -118,7 +116,7 @@ namespace UnityEngine
 			foreach (Transform child in go.transform.children) MarkDestroyed(child.gameObject);
 		}
 
-		internal static bool Step(Coroutine co)
+		internal static void Step(Coroutine co)
 		{
 			try
 			{
@@ -126,7 +124,7 @@ namespace UnityEngine
 				{
 					co.wait = co.routine.Current;
 					co.frame = frame;
-					return true;
+					return;
 				}
 			}
 			catch (Exception e)
@@ -135,7 +133,6 @@ namespace UnityEngine
 			}
 			co.done = true;
 			co.owner.coroutines.Remove(co);
-			return false;
 		}
 
 		// Copies the whole hierarchy with its components and field values; references into the original point at the copies.
