@@ -144,7 +144,7 @@ namespace Player
 
 		static string Text(object value)
 		{
-			if (value is UnityEngine.Object o) return o == null ? "null" : o.name;
+			if (value is UnityEngine.Object o) return o == null ? "null" : o is Material m ? m.name + " (" + Text(m.shader) + ")" : o.name;
 			if (value is string s) return "\"" + s + "\"";
 			if (value is IEnumerable items) return "[" + string.Join(", ", items.Cast<object>().Select(Text)) + "]";
 			return value == null ? "null" : value.ToString();
