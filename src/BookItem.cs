@@ -86,13 +86,17 @@ public class BookItem : MonoBehaviour {
 					Application.LoadLevel (scenename);
 					button.enabled = true;
 				} else {
-					// Bundle present but scene not loadable: the item stays disabled with its
-					// spinner on until the next tap.
+					UIStatePlayer.instance.sPromptBox.Show("对不起！初始化失败！");
+					button.enabled = true;
+					Rot.SetActive(false);
 					b = false;
 				}
 			}
 				} else {
 			UIStatePlayer.instance.sPromptBox.Show("对不起！初始化失败！");
+			button.enabled = true;
+			Rot.SetActive(false);
+			b = false;
 				}
 	}
 
@@ -111,6 +115,9 @@ public class BookItem : MonoBehaviour {
 			StartCoroutine(downloadDataSetXML());
 				} else {
 			UIStatePlayer.instance.sPromptBox.Show("对不起！初始化失败！");
+			button.enabled = true;
+			Rot.SetActive(false);
+			b = false;
 				}
 	}
 
@@ -122,10 +129,11 @@ public class BookItem : MonoBehaviour {
 			UIStatePlayer.instance.sPromptBox.Show("请到应用宝或华为应用商店更新魔眼到新版本");
 			return;
 		}
-		// Stops this item's downloads before resetting every shelf entry, so only the tapped one
-		// shows a spinner and a disabled button.
+		// Stops every shelf entry's downloads while resetting it, so only the tapped one
+		// shows a spinner and a disabled button, and an earlier tap cannot open its scene later.
 		StopAllCoroutines ();
 		for (int i = 0; i < UIStatePlayer.instance.sBookShelfScrollView.grud.transform.childCount; i++) {
+			UIStatePlayer.instance.sBookShelfScrollView.grud.transform.GetChild(i).GetComponent<BookItem>().StopAllCoroutines();
 			UIStatePlayer.instance.sBookShelfScrollView.grud.transform.GetChild(i).GetComponent<BookItem>().b = false;
 			UIStatePlayer.instance.sBookShelfScrollView.grud.transform.GetChild(i).GetComponent<BookItem>().font.fillAmount = 1;
 			UIStatePlayer.instance.sBookShelfScrollView.grud.transform.GetChild(i).GetComponent<BookItem>().Rot.SetActive(false);
@@ -165,6 +173,8 @@ public class BookItem : MonoBehaviour {
 								Application.LoadLevel (scenename);
 								button.enabled = true;
 							} else {
+								UIStatePlayer.instance.sPromptBox.Show("对不起！初始化失败！");
+								Rot.SetActive(false);
 								b = false;
 							}
 						}
@@ -182,6 +192,9 @@ public class BookItem : MonoBehaviour {
 					Application.LoadLevel (scenename);
 				button.enabled = true;
 				} else {
+					UIStatePlayer.instance.sPromptBox.Show("对不起！初始化失败！");
+					button.enabled = true;
+					Rot.SetActive(false);
 					b= false;
 				}
 			}

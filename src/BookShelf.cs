@@ -137,14 +137,13 @@ public class BookShelf : MonoBehaviour
 
 			ArrayList list = new ArrayList();
 			// The filter list is built from scrollConfigurations, which RemoveGrid in Click_Search
-			// has just emptied, so it holds exactly this search's results. Matching against
-			// configurations only shows hits that are also in the last full download, and if
-			// configurations is still null this throws.
+			// has just emptied, so it holds exactly this search's results, and they are shown in
+			// their reversed order.
 			foreach (Configuration configuration in scrollConfigurations) {
 				list.Add(configuration.bookname);
 			}
 				//添加到网格组件中
-				addGride (configurations,list);
+				addGride (Configurations,list);
 		}
 	}
 	//删除Grid中的组件
@@ -484,7 +483,7 @@ public class BookShelf : MonoBehaviour
 
 
 		//添加到网格组件中
-		if (list.Capacity == 0) {
+		if (scrollConfigurations.Count == 0) {
 			//界面提醒
 			UIStatePlayer.instance.sPromptBox.Show ("没有搜索到图书！");
 		}

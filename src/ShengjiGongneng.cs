@@ -119,7 +119,7 @@ public class ShengjiGongneng : MonoBehaviour {
         if (copyTF != null)
             nn = offset / (5000 / copyTF.localScale.x);
 
-        Vector3 scale = transform.localScale;
+        Vector3 scale = copyTF == null ? transform.localScale : copyTF.localScale;
         Vector3 pos = new Vector3(scale.x + nn, scale.y + nn, scale.z + nn);
         //最小缩放到原来的0.2倍
         if (pos.x > Scale.x * 0.2f && pos.y > Scale.y * 0.2f && pos.z > Scale.z * 0.2f)
@@ -221,9 +221,12 @@ public class ShengjiGongneng : MonoBehaviour {
         // camera.
         if (tfs.Length>0 && tfs[index]!=null)
         {
-            // A copy made by an earlier call is not destroyed here, so repeated calls leave
-            // earlier copies in the scene.
+            // A copy made by an earlier call is destroyed first, so only one copy is ever shown. The
+            // part may be hidden by that call, so the new copy is switched on.
+            if (copyTF != null)
+                Destroy(copyTF.gameObject);
             copyTF = Instantiate(tfs[index]);
+            copyTF.gameObject.SetActive(true);
             copyTF.rotation = tfs[index].rotation;
             copyTF.position = Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 1f));
 

@@ -126,6 +126,11 @@ namespace Tests
 			Assert.Equal("Standard", Shader(parts[0]));
 			Assert.All(parts, p => Assert.False(p.gameObject.activeSelf));
 			Assert.Equal(new[] { true, false, true }, Active("ModelUI/Model1Panel/Buttons", "ModelUI/Model1Panel/Whole", "ModelUI/Model1Panel/Single"));
+
+			Run("click Models/Model1 Next");
+			Run("click Models/Model1 ShowSelf");
+			Assert.Null(Find("Model1Part1(Clone)"));
+			Assert.True(Find("Model1Part2(Clone)").activeSelf);
 		}
 
 		[Fact]

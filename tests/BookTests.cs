@@ -99,9 +99,44 @@ namespace Tests
 
 				Assert.Equal("对不起！初始化失败！", UIStatePlayer.instance.sPromptBox.label.text);
 				Assert.Equal(0, PlayerPrefs.GetInt(book));
+				Assert.True(Get<BookItem>(GridPath + book).button.enabled);
+				Assert.False(Get<BookItem>(GridPath + book).Rot.activeSelf);
 			}
 			Assert.True(File.Exists(Path.Combine(DataSet, "ArchitectureDrawing.dat")));
 			Assert.False(ArSceneLoaded);
+		}
+
+		[Fact]
+		public void ABundleWithoutTheBooksSceneSaysSoAndFreesTheItem()
+		{
+			File.WriteAllText(Path.Combine(ServerData, "file/EngineeringDrawing/EngineeringDrawing.unity3d"), "OtherBook");
+			Run("click UIRoot/BookShelf Show");
+			BookItem item = Get<BookItem>(GridPath + "EngineeringDrawing");
+
+			// Downloaded bundle, then loaded bundle with the version stored, then loaded bundle after the data.
+			foreach (int stored in new[] { 0, 1, 0 })
+			{
+				PlayerPrefs.SetInt("EngineeringDrawing", stored);
+				UIStatePlayer.instance.sPromptBox.label.text = "";
+				Run("click " + GridPath + "EngineeringDrawing Commit");
+
+				Assert.Equal("对不起！初始化失败！", UIStatePlayer.instance.sPromptBox.label.text);
+				Assert.True(item.button.enabled);
+				Assert.False(item.Rot.activeSelf);
+			}
+			Assert.False(ArSceneLoaded);
+		}
+
+		[Fact]
+		public void ATapStopsTheDownloadsOfAnEarlierTap()
+		{
+			Run("click UIRoot/BookShelf Show");
+
+			Get<BookItem>(GridPath + "EngineeringDrawing").Commit();
+			Run("click " + GridPath + "ArchitectureDrawing Commit");
+
+			Assert.Equal(0, PlayerPrefs.GetInt("EngineeringDrawing"));
+			Assert.Equal("ArchitectureDrawing", Get<ImageTargetBehaviour>("ImageTarget").TrackableName);
 		}
 
 		[Fact]

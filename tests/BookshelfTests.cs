@@ -44,7 +44,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void SearchShowsTheServersMatchesThatAreInTheFullList()
+		public void SearchShowsTheServersMatchesReversed()
 		{
 			Run("click UIRoot/BookShelf Show");
 			Find("UIRoot/BookShelf/GaozhiMenu").SetActive(true);
@@ -54,7 +54,7 @@ namespace Tests
 			Run("type UIRoot/BookShelf/Search  Drawing ");
 			Run("click UIRoot/BookShelf Click_Search");
 
-			Assert.Equal(new[] { "ArchitectureDrawing", "EngineeringDrawing", "ZZJZ_BuildingDrawing", "ZZJX_MachineDrawing", "GZYS_ArtDesignDrawing" }, GridNames());
+			Assert.Equal(new[] { "ArchitectureDrawing", "EngineeringDrawing", "ZZJZ_BuildingDrawing", "ZZJX_MachineDrawing", "GZYS_ArtDesignDrawing", "ZZJX_NewDrawing" }, GridNames());
 			Assert.False(Find("UIRoot/BookShelf/GaozhiMenu").activeSelf);
 		}
 
