@@ -86,17 +86,11 @@ public class BookItem : MonoBehaviour {
 					Application.LoadLevel (scenename);
 					button.enabled = true;
 				} else {
-					UIStatePlayer.instance.sPromptBox.Show("对不起！初始化失败！");
-					button.enabled = true;
-					Rot.SetActive(false);
-					b = false;
+					Failed();
 				}
 			}
 				} else {
-			UIStatePlayer.instance.sPromptBox.Show("对不起！初始化失败！");
-			button.enabled = true;
-			Rot.SetActive(false);
-			b = false;
+			Failed();
 				}
 	}
 
@@ -114,10 +108,7 @@ public class BookItem : MonoBehaviour {
 			File.WriteAllBytes (path + scenename + ".dat", datwww.bytes);
 			StartCoroutine(downloadDataSetXML());
 				} else {
-			UIStatePlayer.instance.sPromptBox.Show("对不起！初始化失败！");
-			button.enabled = true;
-			Rot.SetActive(false);
-			b = false;
+			Failed();
 				}
 	}
 
@@ -173,9 +164,7 @@ public class BookItem : MonoBehaviour {
 								Application.LoadLevel (scenename);
 								button.enabled = true;
 							} else {
-								UIStatePlayer.instance.sPromptBox.Show("对不起！初始化失败！");
-								Rot.SetActive(false);
-								b = false;
+								Failed();
 							}
 						}
 		}
@@ -192,12 +181,18 @@ public class BookItem : MonoBehaviour {
 					Application.LoadLevel (scenename);
 				button.enabled = true;
 				} else {
-					UIStatePlayer.instance.sPromptBox.Show("对不起！初始化失败！");
-					button.enabled = true;
-					Rot.SetActive(false);
-					b= false;
+					Failed();
 				}
 			}
+
+	// Says the book could not be opened and frees the item, so it can be tapped again.
+	void Failed()
+	{
+		UIStatePlayer.instance.sPromptBox.Show("对不起！初始化失败！");
+		button.enabled = true;
+		Rot.SetActive(false);
+		b = false;
+	}
 
 	void OnDisable()
 	{
