@@ -44,7 +44,7 @@ public class ShengjiGongneng : MonoBehaviour {
     /// <summary>
     /// True when the next PlayAnimation call plays the take-apart clip; false once it has played.
     /// </summary>
-    bool b = true;
+    bool splitNext = true;
 
     public UILabel text;
 
@@ -108,26 +108,26 @@ public class ShengjiGongneng : MonoBehaviour {
 
         //两个距离之差，为正表示放大手势， 为负表示缩小手势  
         float offset = newDistance - oldDistance;
-        float nn = 0;
+        float scaleStep = 0;
         // Parented models scale in proportion to their size: at localScale.x 0.5, a 100-pixel
         // spread adds 100 / 10000 = 0.01, while an unparented model adds 100 / 5 = 20.
         if (transform.parent == null)
-            nn = offset / 5;
+            scaleStep = offset / 5;
         else
-            nn = offset / (5000 / transform.localScale.x);
+            scaleStep = offset / (5000 / transform.localScale.x);
 
         if (copyTF != null)
-            nn = offset / (5000 / copyTF.localScale.x);
+            scaleStep = offset / (5000 / copyTF.localScale.x);
 
         Vector3 scale = copyTF == null ? transform.localScale : copyTF.localScale;
-        Vector3 pos = new Vector3(scale.x + nn, scale.y + nn, scale.z + nn);
+        Vector3 newScale = new Vector3(scale.x + scaleStep, scale.y + scaleStep, scale.z + scaleStep);
         //最小缩放到原来的0.2倍
-        if (pos.x > Scale.x * 0.2f && pos.y > Scale.y * 0.2f && pos.z > Scale.z * 0.2f)
+        if (newScale.x > Scale.x * 0.2f && newScale.y > Scale.y * 0.2f && newScale.z > Scale.z * 0.2f)
         {
             if (copyTF == null)
-                transform.localScale = pos;
+                transform.localScale = newScale;
             else
-                copyTF.localScale = new Vector3(copyTF.localScale.x + nn, copyTF.localScale.y + nn, copyTF.localScale.z + nn);
+                copyTF.localScale = newScale;
         }
 
         oldTouch1 = newTouch1;
@@ -142,10 +142,10 @@ public class ShengjiGongneng : MonoBehaviour {
         // call replays take-apart.
         if (anim != null && clockwise_Name != string.Empty)
         {
-            if (b)
+            if (splitNext)
             {
                 anim.CrossFade(clockwise_Name, 0.5f);
-                b = false;
+                splitNext = false;
                 if (text != null)
                     text.text = "合并";
             }
@@ -154,11 +154,11 @@ public class ShengjiGongneng : MonoBehaviour {
                 anim.CrossFade(anti_Clockwise_name, 0.5f);
                 if (text != null)
                     text.text = "拆分";
-                b = true;
+                splitNext = true;
             }
             else {
                 anim.CrossFade(clockwise_Name, 0.5f);
-                b = false;
+                splitNext = false;
                 if (text != null)
                     text.text = "合并";
             }
@@ -175,7 +175,7 @@ public class ShengjiGongneng : MonoBehaviour {
         }
         if (text != null)
             text.text = "拆分";
-        b = true;
+        splitNext = true;
         // The on-its-own copy is destroyed before the model is shown again, so only one of them is
         // ever visible.
         if (copyTF != null)
@@ -185,11 +185,11 @@ public class ShengjiGongneng : MonoBehaviour {
         // Puts the normal shader back over any see-through or highlight shaders set by Next or
         // Previous.
         if (standard != null)
-            TraverseGoAndShowOne(this.transform.gameObject, standard);
+            TraverseGoAndSetShader(this.transform.gameObject, standard);
         rotateSelf = false;
         // A zero scaleInit would mean the model was captured at zero size, so the saved pose is
         // not restored.
-        if (scaleInit != new Vector3(0, 0, 0))
+        if (scaleInit != Vector3.zero)
         {
             transform.rotation = quaInit;
             transform.localScale = scaleInit;
@@ -216,7 +216,7 @@ public class ShengjiGongneng : MonoBehaviour {
         }
         if(text!=null)
         text.text = "拆分";
-        b = true;
+        splitNext = true;
         // Only the selected part is copied, placed at screen centre one unit in front of the main
         // camera.
         if (tfs.Length>0 && tfs[index]!=null)
@@ -230,7 +230,7 @@ public class ShengjiGongneng : MonoBehaviour {
             copyTF.rotation = tfs[index].rotation;
             copyTF.position = Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 1f));
 
-            TraverseGoAndShowOne(tfs[index].gameObject, standard);
+            TraverseGoAndSetShader(tfs[index].gameObject, standard);
         }
 
         HideGo(this.transform.gameObject);
@@ -255,7 +255,7 @@ public class ShengjiGongneng : MonoBehaviour {
     public Shader touming;
     public Shader gaoliang;
     public void Next() {
-        b = true;
+        splitNext = true;
         if (tfs.Length > 0)
         {
             // Wraps forward, for example with three parts: 0, 1, 2, 0.
@@ -265,17 +265,17 @@ public class ShengjiGongneng : MonoBehaviour {
         // The whole model goes see-through first, then only the selected part is highlighted over
         // it.
         if (touming != null)
-            TraverseGoAndShowOne(this.transform.gameObject, touming);
+            TraverseGoAndSetShader(this.transform.gameObject, touming);
 
         if (tfs.Length>0 && tfs[index] != null && gaoliang != null)
-            TraverseGoAndShowOne(tfs[index].gameObject, gaoliang);
+            TraverseGoAndSetShader(tfs[index].gameObject, gaoliang);
     }
     /// <summary>
     /// 前一个
     /// </summary>
     public void Previous()
     {
-        b = true;
+        splitNext = true;
         // At 0, index is set to the length first, so the decrement wraps back to the last part: 0
         // becomes 2 for three parts.
         if (tfs.Length > 0 && index < 1)
@@ -289,23 +289,23 @@ public class ShengjiGongneng : MonoBehaviour {
         }
 
         if (touming != null)
-            TraverseGoAndShowOne(this.transform.gameObject, touming);
+            TraverseGoAndSetShader(this.transform.gameObject, touming);
 
         if (tfs.Length > 0 && tfs[index] != null && gaoliang != null)
-            TraverseGoAndShowOne(tfs[index].gameObject, gaoliang);
+            TraverseGoAndSetShader(tfs[index].gameObject, gaoliang);
     }
     //旋转自身
     public void RotateSelf() {
-        b = true;
-        rotateSelf = rotateSelf ? false : true;
+        splitNext = true;
+        rotateSelf = !rotateSelf;
     }
     public void IndependentRotateSelf() {
-        b = true;
-        independentRotateSelf = independentRotateSelf ? false : true;
+        splitNext = true;
+        independentRotateSelf = !independentRotateSelf;
     }
 
     ///遍历改变着色器
-    private void TraverseGoAndShowOne(GameObject go,Shader shader1)
+    private void TraverseGoAndSetShader(GameObject go,Shader shader)
     {
         if (go.transform.GetComponent<Renderer>())
         {
@@ -314,7 +314,7 @@ public class ShengjiGongneng : MonoBehaviour {
             Material[] ms = go.transform.GetComponent<Renderer>().materials;
             for (int i = 0; i < ms.Length; i++)
             {
-                ms[i].shader = shader1;
+                ms[i].shader = shader;
             }
         }
 
@@ -322,7 +322,7 @@ public class ShengjiGongneng : MonoBehaviour {
         {
             for (int i = 0; i < go.transform.childCount; i++)
             {
-                TraverseGoAndShowOne(go.transform.GetChild(i).gameObject, shader1);
+                TraverseGoAndSetShader(go.transform.GetChild(i).gameObject, shader);
             }
         }
     }
