@@ -507,11 +507,11 @@ public class BookShelf : MonoBehaviour
 		bss.GetComponent<BoxCollider> ().size = size;
 		// With more than 7 entries, only the first 7 are built while index is below 7. Later calls
 		// add one entry per call.
-		if ((Configurations.Count) > 7)//当集合中的数据大于7时
+		if (Configurations.Count > 7)//当集合中的数据大于7时
 		{
 			//当界面上显示的内容小于数据集合大小时
-			if (index < (7)) {
-				for (int i = 0; i < (7); i++) {
+			if (index < 7) {
+				for (int i = 0; i < 7; i++) {
 					index++;
 					// An entry named "Banben_" followed by a number carries the version number and
 					// is not shown as a book. For example, "Banben_12" sets versionNum to 12. A
@@ -536,7 +536,7 @@ public class BookShelf : MonoBehaviour
 						UIStatePlayer.instance.sBookShelfScrollView.grud.AddChild (go);
 
 						//设置其大小
-						go.transform.localScale = new Vector3 (1, 1, 1);
+						go.transform.localScale = Vector3.one;
 
 						//设置文件的地址
 						book.sceneurl = Configurations [i].filepath;
@@ -571,7 +571,7 @@ public class BookShelf : MonoBehaviour
 						UIStatePlayer.instance.sBookShelfScrollView.grud.AddChild (go);
 
 						//设置其大小
-						go.transform.localScale = new Vector3 (1, 1, 1);
+						go.transform.localScale = Vector3.one;
 
 						//设置文件的地址
 						book.sceneurl = Configurations [i].filepath;
@@ -586,7 +586,7 @@ public class BookShelf : MonoBehaviour
 			// entries included.
 			for (int i = 0; i < Configurations.Count; i++) {
 				//创建model添加到网格中
-				if (index < (Configurations).Count) {
+				if (index < Configurations.Count) {
 					if (Configurations [i].bookname.StartsWith ("Banben_")) {
 						versionNum = int.Parse (Configurations [i].bookname.Substring (7));
 					} 
@@ -605,7 +605,7 @@ public class BookShelf : MonoBehaviour
 						UIStatePlayer.instance.sBookShelfScrollView.grud.AddChild (go);
 
 						//设置其大小
-						go.transform.localScale = new Vector3 (1, 1, 1);
+						go.transform.localScale = Vector3.one;
 
 						//设置文件的地址
 						book.sceneurl = Configurations [i].filepath;
