@@ -21,7 +21,7 @@ public class BookItem : MonoBehaviour {
 	public AssetBundle bundle;  
 	public bool b;
 	public GameObject Rot;
-	float time = 0;
+	float frames = 0;
 	float pro = 1;
 
 	public string fileurl = "http://203.0.113.10:8080/ARManagementSystem/file/";
@@ -34,9 +34,9 @@ public class BookItem : MonoBehaviour {
 		if (b)
 		{
 			// The fill is refreshed every sixth frame, not every frame.
-			if(time<5)
+			if(frames<5)
 			{
-				time++;
+				frames++;
 			}
 			else
 			{
@@ -52,7 +52,7 @@ public class BookItem : MonoBehaviour {
 						font.fillAmount = 0;
 					}
 				}
-				time = 0;
+				frames = 0;
 			}
 		}
 	}

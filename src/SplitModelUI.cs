@@ -40,10 +40,10 @@ public class SplitModelUI : MonoBehaviour {
         if (sg != null)
         {
             sg.Fuwei();
-            GameObject uI = sg.UI;
-            if (uI != null)
+            GameObject UI = sg.UI;
+            if (UI != null)
             {
-                uI.SetActive(true);
+                UI.SetActive(true);
             }
             sg.Fuwei();
         }
